@@ -1,0 +1,5 @@
+public class Level {
+
+	public int Id;
+	public int MaxEnemy;
+}
