@@ -57,7 +57,7 @@ public class LevelGUI : MonoBehaviour {
 			}
 			if(GUI.Button (new Rect (700, 500, 150, 150), string.Empty,"MapButtonLocked"))
 			{
-				StartGameForThisLevel(2);
+				StartGameForThisLevel(3);
 			}
 			#endregion
 

@@ -31,6 +31,9 @@ public class GameTests {
 		Assert.Equal(0, PlayerPrefs.GetInt("CurrentLevel"));
 		Assert.StartsWith("Main", Program.Run("click 300 300"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
+		Program.Load("LevelSelect");
+		Assert.StartsWith("Main", Program.Run("click 1100 800"));
+		Assert.Equal(3, PlayerPrefs.GetInt("CurrentLevel"));
 	}
 
 	[Fact]
