@@ -21,7 +21,6 @@ public class LevelGUI : MonoBehaviour {
       scale.x = Screen.width/originalWidth; // calculate hor scale
       scale.y = Screen.height/originalHeight; // calculate vert scale
       scale.z = 1;
-      var svMat = GUI.matrix; // save current matrix
       // substitute matrix - only scale is altered from standard
       GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
         
